@@ -32,7 +32,7 @@ public class raycastP2 : MonoBehaviour
             // push.
             if (hit.collider.gameObject.layer == LayerMask.NameToLayer("player1") && playerMouvement.attack1 == true)
             {
-                Debug.Log("Le raycast a touché l'objet Player2");
+                Debug.Log("Le raycast a touché l'objet Player1");
 
                 PlayerMouvement playerMouvementScript = hit.collider.GetComponent<PlayerMouvement>();
 
