@@ -19,12 +19,12 @@ public class spawnPlayer : MonoBehaviour
         // Any count other than one or two spawns no player.
         if(numPlayers == 1)
         {
-            GameObject playerMouvement = Instantiate(player1, spawnPlayer1.position, Quaternion.identity);
+            Instantiate(player1, spawnPlayer1.position, Quaternion.identity);
         }
         else if(numPlayers == 2)
         {
-            GameObject playerMouvement = Instantiate(player1, spawnPlayer1.position, Quaternion.identity);
-            GameObject playerMouvement1 = Instantiate(player2, spawnPlayer2.position, Quaternion.identity);
+            Instantiate(player1, spawnPlayer1.position, Quaternion.identity);
+            Instantiate(player2, spawnPlayer2.position, Quaternion.identity);
         }
     }
 }
