@@ -20,7 +20,7 @@ public class raycastP2 : MonoBehaviour
 
     private void Update()
     {
-        Debug.Log(playerMouvement.attack1.ToString() + "  :test");
+        Debug.Log(playerMouvement.attack1 + "  :test");
         Vector3 raycastPosition = transform.position; // Use the position of the object containing the script
         Vector3 raycastDirection = transform.forward; // Use the forward direction of the object containing the script
 
@@ -30,7 +30,7 @@ public class raycastP2 : MonoBehaviour
             Debug.Log("Le raycast a touché l'objet : " + hit.collider.gameObject.name);
             // The ray stops at the first collider, so anything between the players blocks the
             // push.
-            if (hit.collider.gameObject.layer == LayerMask.NameToLayer("player1") && playerMouvement.attack1 == true)
+            if (hit.collider.gameObject.layer == LayerMask.NameToLayer("player1") && playerMouvement.attack1)
             {
                 Debug.Log("Le raycast a touché l'objet Player1");
 
@@ -50,7 +50,7 @@ public class raycastP2 : MonoBehaviour
                 directionOppose.y = 0f; // Pour assurer une propulsion horizontale
                 directionOppose.Normalize();
                 // Déplacez le joueur 1 dans la direction opposée
-                hit.transform.Translate((directionOppose) * 0.1f, Space.World);
+                hit.transform.Translate(directionOppose * 0.1f, Space.World);
                 if (playerMouvementScript != null)
                 {
                     playerMouvementScript.enabled = true;
